@@ -908,7 +908,7 @@ public delegate void TReadComponentsProc(Component Component);
 
 [StructLayout(LayoutKind.Auto)]
 struct StringHolder {
-  public string Text2;}
+  public string S;}
 
 
 /// <summary>

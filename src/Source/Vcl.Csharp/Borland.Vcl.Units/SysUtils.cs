@@ -810,7 +810,7 @@ namespace Borland.Vcl.Units {
                     if (Value == 0.0) {
                         Magnitude = 0.0;
                     } else {
-                        Magnitude = Math.Abs(Math.Log10(Math.Abs(Value)));
+                        Magnitude = System.Math.Abs(System.Math.Log10(System.Math.Abs(Value)));
                         if (double.IsNaN(Magnitude) || double.IsInfinity(Magnitude)) {
                             throw new OverflowException();
                         }
@@ -1518,6 +1518,16 @@ namespace Borland.Vcl.Units {
                     }
                 }
             }
+        }
+
+        static SysUtils() {
+            NumericBoolStrings = new string[] { "0", "-1" };
+            ShortMonthNames = new string[12];
+            LongMonthNames = new string[12];
+            ShortDayNames = new string[7];
+            LongDayNames = new string[7];
+            RuntimeHelpers.RunClassConstructor(typeof(DelphiSystem).TypeHandle);
+            Initialize();
         }
 
         public static void Initialize() {
