@@ -1293,5 +1293,10 @@ public sealed class CyvoLin {
   public static void StartApplication() {
     Application.Run(new global::SquareDisplay.TSquareDisplayForm());
   }
+
+  [STAThread]
+  public static void Main() {
+    StartApplication();
+  }
 }
 }
