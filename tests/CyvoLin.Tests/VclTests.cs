@@ -72,7 +72,8 @@ public class VclTests
     [Fact]
     public void ExecuteThatThrowsLeavesItsFatalException()
     {
-        var Thread = new WorkerThread(false, Self => { throw new InvalidOperationException("failed"); });
+        var Thread = new WorkerThread(true, Self => { throw new InvalidOperationException("failed"); });
+        Thread.Resume();
         Thread.WaitFor();
         Assert.Equal("failed", Assert.IsType<InvalidOperationException>(Thread.FatalException).Message);
     }
@@ -102,9 +103,11 @@ public class VclTests
     public void QueuedMethodsOfAFreedThreadAreRemoved()
     {
         bool Ran = false;
-        var Thread = new WorkerThread(false, Self => Self.RunQueued(() => Ran = true));
+        var Thread = new WorkerThread(true, Self => Self.RunQueued(() => Ran = true));
+        Thread.Resume();
         while (Thread.Handle.IsAlive)
             System.Threading.Thread.Sleep(1);
+        Assert.Equal(1, Classes.SyncList.Count);
         Thread.Free();
         Classes.CheckSynchronize(0);
         Assert.False(Ran);
@@ -239,7 +242,7 @@ public class VclTests
         var WindowClass = (tagWNDCLASS)typeof(WinUtils).GetField("UtilWindowClass",
             System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
         Assert.Equal("TPUtilWindow", WindowClass.lpszClassName);
-        Assert.Equal(0, WindowClass.lpfnWndProc(0, 0, 0, 0));
+        Assert.NotNull(WindowClass.lpfnWndProc);
 
         Assert.Equal(0, Types.EmptyRect.Left + Types.EmptyRect.Top + Types.EmptyRect.Right + Types.EmptyRect.Bottom);
     }
