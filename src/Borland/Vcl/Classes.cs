@@ -26,9 +26,6 @@ public class TList {
     get {
       return FList[Index];
     }
-    set {
-      FList[Index] = value;
-    }
   }
 }
 

@@ -45,7 +45,7 @@ public sealed class Classes {
       LocalSyncList = SyncList;
       SyncList = null;
       bool Result = LocalSyncList != null && LocalSyncList.Count > 0;
-      while (LocalSyncList != null && LocalSyncList.Count > 0) {
+      while (Result && LocalSyncList.Count > 0) {
         SyncEntry SyncProc = (SyncEntry)LocalSyncList[0];
         LocalSyncList.Delete(0);
         Monitor.Exit(ThreadLock);
