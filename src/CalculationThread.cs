@@ -515,8 +515,10 @@ namespace Borland.Vcl
 				if ((FHandle != null) && (FStarted) && !(FFinished))
 				{
 					Terminate();
-					if (!(FHandle.IsAlive))
+					while (FSuspended)
 						Resume();
+					if (FHandle == System.Threading.Thread.CurrentThread)
+						return;
 					WaitFor();
 				}
 				
@@ -539,7 +541,10 @@ namespace Borland.Vcl
 					if (FSuspendCount == 0)
 					{
 						if (!(FStarted))
+						{
+							FStarted = true;
 							FHandle.Start();
+						}
 						else
 							FHandle.Resume();
 						FSuspended = false;

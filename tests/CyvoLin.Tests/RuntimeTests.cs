@@ -80,6 +80,10 @@ public class RuntimeTests
         Assert.True(SysUtils.TryStrToCurr("-0.00005", out Currency Small, Provider));
         Assert.Equal("-0.0001", SysUtils.CurrToStrF(Small, TFloatFormat.ffGeneral, 0, Provider));
         Assert.Equal("-$0.00", SysUtils.CurrToStrF(Small, TFloatFormat.ffCurrency, 2, Provider));
+        Provider.CurrencyNegativePattern = 13;
+        Assert.Equal("1,234.50- $", SysUtils.CurrToStrF(-Value, TFloatFormat.ffCurrency, 2, Provider));
+        Provider.CurrencyNegativePattern = 14;
+        Assert.Equal("($ 1,234.50)", SysUtils.CurrToStrF(-Value, TFloatFormat.ffCurrency, 2, Provider));
 
         Assert.False(SysUtils.TryStrToCurr("12abc", out _, Provider));
         Assert.False(SysUtils.TryStrToCurr("1e30", out _, Provider));

@@ -233,7 +233,23 @@ public class SquaresTests
         {
             Window.ClickCell("AutomataGrid1", 6);
             var Picture = Window.WaitForPicture(null);
-            for (int Resolution = 64; Resolution >= 4; Resolution /= 2)
+
+            // Not above the box's 512: + there recomputes nothing, and - goes back to 256
+            Window.ClickLabel("Label3");
+            Picture = Window.WaitForPicture(Picture);
+            Window.ClickLabel("Label3");
+            Picture = Window.WaitForPicture(Picture);
+            Window.ClickLabel("Label3");
+            Thread.Sleep(300);
+            Application.DoEvents();
+            Assert.Same(Picture, Window.Shown);
+            Assert.Null(Window.CalculationThread);
+            Window.ClickLabel("Label4");
+            Picture = Window.WaitForPicture(Picture);
+            AssertLit(Picture, true, (254, 254), (255, 255));
+            AssertLit(Picture, false, (253, 253), (256, 256));
+
+            for (int Resolution = 128; Resolution >= 4; Resolution /= 2)
             {
                 Window.ClickLabel("Label4");
                 Picture = Window.WaitForPicture(Picture);

@@ -70,6 +70,29 @@ public class VclTests
     }
 
     [Fact]
+    public void ThreadSuspendedAgainResumesAndIsEndedByFree()
+    {
+        var Thread = new WorkerThread(true, Self =>
+        {
+            while (!Self.IsTerminated)
+            {
+                Self.Loops++;
+                System.Threading.Thread.Sleep(1);
+            }
+        });
+        Thread.Resume();
+        Thread.Suspend();
+        Thread.Resume();
+        Thread.Suspend();
+        Thread.Suspend();
+        Assert.True(Thread.Suspended);
+        var Handle = Thread.Handle;
+        var Freeing = System.Threading.Tasks.Task.Run(() => Thread.Free());
+        Assert.True(Freeing.Wait(10000));
+        Assert.False(Handle.IsAlive);
+    }
+
+    [Fact]
     public void ExecuteThatThrowsLeavesItsFatalException()
     {
         var Thread = new WorkerThread(true, Self => { throw new InvalidOperationException("failed"); });
@@ -97,6 +120,24 @@ public class VclTests
         Assert.Same(Pumping, Queued);
         Assert.Same(Pumping, Terminated);
         Assert.False(Classes.CheckSynchronize(0));
+    }
+
+    [Fact]
+    public void AQueuedMethodThatThrowsLetsTheMethodsAfterItRun()
+    {
+        bool Ran = false;
+        var Thread = new WorkerThread(true, Self =>
+        {
+            Self.RunQueued(() => { throw new InvalidOperationException("queued"); });
+            Self.RunSynchronized(() => Ran = true);
+        });
+        Thread.Resume();
+        while (Classes.SyncList == null || Classes.SyncList.Count < 2)
+            System.Threading.Thread.Sleep(1);
+        Assert.Equal("queued", Assert.Throws<InvalidOperationException>(() => Classes.CheckSynchronize(0)).Message);
+        Assert.True(Ran);
+        uint Code = 0;
+        Assert.True(Thread.WaitFor(10000, ref Code));
     }
 
     [Fact]
@@ -154,6 +195,20 @@ public class VclTests
         Assert.Equal("0", SysUtils.BoolToStr(false, false));
         Assert.Equal("True", SysUtils.BoolToStr(true, true));
         Assert.Equal("False", SysUtils.BoolToStr(false, true));
+    }
+
+    [Fact]
+    public void IntegersParseFromDecimalAndHexText()
+    {
+        Assert.True(SysUtils.TryStrToInt(" -012", out int Value));
+        Assert.Equal(-12, Value);
+        Assert.True(SysUtils.TryStrToInt("-0", out Value));
+        Assert.Equal(0, Value);
+        Assert.True(SysUtils.TryStrToInt("0x1F", out Value));
+        Assert.Equal(31, Value);
+        Assert.False(SysUtils.TryStrToInt("-0x1F", out _));
+        Assert.False(SysUtils.TryStrToInt("-$1F", out _));
+        Assert.False(SysUtils.TryStrToInt("12a", out _));
     }
 
     [Fact]
@@ -244,6 +299,9 @@ public class VclTests
         Assert.Equal("TPUtilWindow", WindowClass.lpszClassName);
         Assert.NotNull(WindowClass.lpfnWndProc);
 
+        Assert.True(Borland.Vcl.Units.Math.MinSingle > 0 && Borland.Vcl.Units.Math.MinSingle / 2 == 0);
+        Assert.True(Borland.Vcl.Units.Math.MinDouble > 0 && Borland.Vcl.Units.Math.MinDouble / 2 == 0);
+        Assert.True(Borland.Vcl.Units.Math.MinExtended > 0 && Borland.Vcl.Units.Math.MinExtended / 2 == 0);
         Assert.Equal(0, Types.EmptyRect.Left + Types.EmptyRect.Top + Types.EmptyRect.Right + Types.EmptyRect.Bottom);
     }
 }

@@ -186,12 +186,12 @@ public sealed class System
         }
         else if (prefix == '0')
         {
-            if (negative)
+            hex = index < length && (s[index] == 'X' || s[index] == 'x');
+            if (negative && hex)
             {
                 Code = index;
                 return result;
             }
-            hex = index < length && (s[index] == 'X' || s[index] == 'x');
             if (hex)
             {
                 index += 2;

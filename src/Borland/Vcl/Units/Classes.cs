@@ -1,6 +1,7 @@
 namespace Borland.Vcl.Units {
 
 using System;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 
 /// <summary>
@@ -37,6 +38,7 @@ public sealed class Classes {
   /// </summary>
   public static bool CheckSynchronize(int Timeout) {
     TList LocalSyncList;
+    ExceptionDispatchInfo QueuedException = null;
     if (Timeout > 0)
       SyncEvent.WaitOne(Timeout, false);
     SyncEvent.Reset();
@@ -53,14 +55,16 @@ public sealed class Classes {
           SyncProc.SyncRec.FMethod();
         } catch (Exception E) {
           if (SyncProc.Queued)
-            throw;
-          SyncProc.SyncRec.FSynchronizeException = E;
+            QueuedException = QueuedException ?? ExceptionDispatchInfo.Capture(E);
+          else
+            SyncProc.SyncRec.FSynchronizeException = E;
         } finally {
           Monitor.Enter(ThreadLock);
           if (!SyncProc.Queued)
             SyncProc.Signal.Set();
         }
       }
+      QueuedException?.Throw();
       return Result;
     } finally {
       Monitor.Exit(ThreadLock);

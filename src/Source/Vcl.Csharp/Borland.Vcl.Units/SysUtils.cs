@@ -735,11 +735,11 @@ namespace Borland.Vcl.Units {
                     Result = Format(Pattern, CurrSymbol, Value);
                 } break;
                 case 13: {
-                    string Pattern = "%s -%s";
+                    string Pattern = "%s- %s";
                     Result = Format(Pattern, Value, CurrSymbol);
                 } break;
                 case 14: {
-                    string Pattern = "(%s- %s)";
+                    string Pattern = "(%s %s)";
                     Result = Format(Pattern, CurrSymbol, Value);
                 } break;
                 case 15: {
