@@ -122,6 +122,17 @@ public class SquaresTests
             Click(Label, Label.Width / 2, Label.Height / 2);
         }
 
+        // A click on a label that must recompute nothing: the picture stays and no thread runs
+        public void ClickLabelChangingNothing(string Name)
+        {
+            var Previous = Shown;
+            ClickLabel(Name);
+            Thread.Sleep(300);
+            Application.DoEvents();
+            Assert.Same(Previous, Shown);
+            Assert.Null(CalculationThread);
+        }
+
         // Waits for a picture other than Previous, and for its calculation thread to be gone
         public Bitmap WaitForPicture(Image Previous)
         {
@@ -239,11 +250,7 @@ public class SquaresTests
             Picture = Window.WaitForPicture(Picture);
             Window.ClickLabel("Label3");
             Picture = Window.WaitForPicture(Picture);
-            Window.ClickLabel("Label3");
-            Thread.Sleep(300);
-            Application.DoEvents();
-            Assert.Same(Picture, Window.Shown);
-            Assert.Null(Window.CalculationThread);
+            Window.ClickLabelChangingNothing("Label3");
             Window.ClickLabel("Label4");
             Picture = Window.WaitForPicture(Picture);
             AssertLit(Picture, true, (254, 254), (255, 255));
@@ -260,11 +267,7 @@ public class SquaresTests
             AssertLit(Picture, false, (127, 127), (256, 256));
 
             // Not below 4: nothing is recomputed
-            Window.ClickLabel("Label4");
-            Thread.Sleep(300);
-            Application.DoEvents();
-            Assert.Same(Picture, Window.Shown);
-            Assert.Null(Window.CalculationThread);
+            Window.ClickLabelChangingNothing("Label4");
 
             // At 8 the points are (4,4), (6,2), (2,6) and (6,6): blocks of 64
             Window.ClickLabel("Label3");

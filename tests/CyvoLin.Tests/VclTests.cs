@@ -39,16 +39,22 @@ public class VclTests
         Classes.CheckSynchronize(0);
     }
 
+    // Counts its loops until it is terminated
+    internal static void LoopUntilTerminated(WorkerThread Self)
+    {
+        while (!Self.IsTerminated)
+        {
+            Self.Loops++;
+            System.Threading.Thread.Sleep(1);
+        }
+    }
+
     [Fact]
     public void ThreadRunsWhenResumedAndEndsWhenTerminated()
     {
         var Thread = new WorkerThread(true, Self =>
         {
-            while (!Self.IsTerminated)
-            {
-                Self.Loops++;
-                System.Threading.Thread.Sleep(1);
-            }
+            LoopUntilTerminated(Self);
             Self.SetReturnValue(7);
         });
         Assert.True(Thread.Suspended);
@@ -72,14 +78,7 @@ public class VclTests
     [Fact]
     public void ThreadSuspendedAgainResumesAndIsEndedByFree()
     {
-        var Thread = new WorkerThread(true, Self =>
-        {
-            while (!Self.IsTerminated)
-            {
-                Self.Loops++;
-                System.Threading.Thread.Sleep(1);
-            }
-        });
+        var Thread = new WorkerThread(true, LoopUntilTerminated);
         Thread.Resume();
         Thread.Suspend();
         Thread.Resume();
