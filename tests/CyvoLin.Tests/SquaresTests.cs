@@ -298,14 +298,14 @@ public class SquaresTests
             Answer.Start();
 
             // No picture yet: nothing is asked
-            Window.ClickLabel("c");
+            Window.ClickLabel("lblSave");
             Thread.Sleep(300);
             Application.DoEvents();
             Assert.Equal(0, Asked);
 
             Window.ClickCell("AutomataGrid1", 6);
             var Picture = Window.WaitForPicture(null);
-            Window.ClickLabel("c");
+            Window.ClickLabel("lblSave");
             Assert.Equal(1, Asked);
             using (var File = new Bitmap(Saved))
             {
