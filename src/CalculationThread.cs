@@ -891,7 +891,7 @@ namespace Borland.Vcl
 			return ExceptionHelper.CreateFmtHelp(Self, Msg, Args, AHelpContext);
 		}
 		
-		public int HResult()
+		public new int HResult()
 		{
 			return ExceptionHelper.HResult(this);
 		}

@@ -63,7 +63,7 @@ public class RuntimeTests
 
         var Meta = EMethodPropertyDelegateError.DelegateErrorMetaClass.Instance;
         Assert.IsType<EMethodPropertyDelegateError>(Meta.CreateInstance("broken"));
-        Assert.Same(EMethodPropertyError.ct.qd, TObjectHelper.ClassParent(Meta));
+        Assert.Same(EMethodPropertyError.MethodPropertyErrorMetaClass.Instance, TObjectHelper.ClassParent(Meta));
     }
 
     [Fact]

@@ -12,7 +12,7 @@ public class EOSError : Exception {
   public uint ErrorCode;
 
   [TMethod(4u)]
-  public static Exception CreateFmt(EOSError.bh Self, [In] string Msg, [In] params object[] Args) {
+  public static Exception CreateFmt(EOSError.OSErrorMetaclass Self, [In] string Msg, [In] params object[] Args) {
     return ExceptionHelper.CreateFmt(Self, Msg, Args);
   }
 
@@ -20,10 +20,10 @@ public class EOSError : Exception {
   }
 
   [CLSCompliant(false), ComVisible(false)]
-  public class bh : ClassReference {
-    public static EOSError.bh ot = new EOSError.bh();
+  public class OSErrorMetaclass : ClassReference {
+    public static EOSError.OSErrorMetaclass SharedInstance = new EOSError.OSErrorMetaclass();
 
-    public bh() : base() {
+    public OSErrorMetaclass() : base() {
       FInstanceTypeHandle = typeof(EOSError).TypeHandle;
     }
   }
@@ -44,10 +44,10 @@ public class EMethodPropertyError : Exception {
   }
 
   [CLSCompliant(false), ComVisible(false)]
-  public class ct : ClassReference {
-    public static EMethodPropertyError.ct qd = new EMethodPropertyError.ct();
+  public class MethodPropertyErrorMetaClass : ClassReference {
+    public static EMethodPropertyError.MethodPropertyErrorMetaClass Instance = new EMethodPropertyError.MethodPropertyErrorMetaClass();
 
-    public ct() : base() {
+    public MethodPropertyErrorMetaClass() : base() {
       FInstanceTypeHandle = typeof(EMethodPropertyError).TypeHandle;
     }
 

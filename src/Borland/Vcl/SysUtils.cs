@@ -122,7 +122,7 @@ namespace Borland.Vcl
     }
     
     [CLSCompliant(false)] [ComVisible(false)]
-    public new class MultiReadExclusiveWriteSynchronizerMetaclass : ClassReference
+    public class MultiReadExclusiveWriteSynchronizerMetaclass : ClassReference
     {
         static public MultiReadExclusiveWriteSynchronizerMetaclass SharedInstance = new MultiReadExclusiveWriteSynchronizerMetaclass();
         
@@ -154,14 +154,14 @@ namespace Borland.Vcl
         {}
     
     [CLSCompliant(false)] [ComVisible(false)]
-    public new class VariantTypeCastOverflowErrorMetaclass : EVariantTypeCastError.VariantTypeCastErrorMetaclass
+    public class VariantTypeCastOverflowErrorMetaclass : EVariantTypeCastError.VariantTypeCastErrorMetaclass
     {
-        static public VariantTypeCastOverflowErrorMetaclass SharedInstance14 = new VariantTypeCastOverflowErrorMetaclass();
+        static public new VariantTypeCastOverflowErrorMetaclass SharedInstance = new VariantTypeCastOverflowErrorMetaclass();
         
         public VariantTypeCastOverflowErrorMetaclass ()
         {
             FInstanceTypeHandle = typeof(EVariantTypeCastOverflowError).TypeHandle;
-            FClassParent = EVariantTypeCastError.VariantTypeCastErrorMetaclass.SharedInstance13;
+            FClassParent = EVariantTypeCastError.VariantTypeCastErrorMetaclass.SharedInstance;
         }
         
         public override object CreateInstance()
@@ -201,9 +201,9 @@ namespace Borland.Vcl
         {}
     
     [CLSCompliant(false)] [ComVisible(false)]
-    public new class VariantTypeCastErrorMetaclass : EVariantError.VariantErrorMetaclass
+    public class VariantTypeCastErrorMetaclass : EVariantError.VariantErrorMetaclass
     {
-        static public VariantTypeCastErrorMetaclass SharedInstance13 = new VariantTypeCastErrorMetaclass();
+        static public new VariantTypeCastErrorMetaclass SharedInstance = new VariantTypeCastErrorMetaclass();
         
         public VariantTypeCastErrorMetaclass ()
         {
@@ -335,7 +335,7 @@ namespace Borland.Vcl
         {}
     
     [CLSCompliant(false)] [ComVisible(false)]
-    public new class VariantErrorMetaclass : ClassReference
+    public class VariantErrorMetaclass : ClassReference
     {
         static public VariantErrorMetaclass SharedInstance = new VariantErrorMetaclass();
         
@@ -381,9 +381,9 @@ namespace Borland.Vcl
         {}
     
     [CLSCompliant(false)] [ComVisible(false)]
-    public new class VariantInvalidOpErrorMetaclass : EVariantError.VariantErrorMetaclass
+    public class VariantInvalidOpErrorMetaclass : EVariantError.VariantErrorMetaclass
     {
-        static public VariantInvalidOpErrorMetaclass SharedInstance6 = new VariantInvalidOpErrorMetaclass();
+        static public new VariantInvalidOpErrorMetaclass SharedInstance = new VariantInvalidOpErrorMetaclass();
         
         public VariantInvalidOpErrorMetaclass ()
         {
@@ -429,14 +429,14 @@ namespace Borland.Vcl
         {}
     
     [CLSCompliant(false)] [ComVisible(false)]
-    public new class VariantInvalidNullOpErrorMetaclass : EVariantInvalidOpError.VariantInvalidOpErrorMetaclass
+    public class VariantInvalidNullOpErrorMetaclass : EVariantInvalidOpError.VariantInvalidOpErrorMetaclass
     {
-        static public VariantInvalidNullOpErrorMetaclass SharedInstance8 = new VariantInvalidNullOpErrorMetaclass();
+        static public new VariantInvalidNullOpErrorMetaclass SharedInstance = new VariantInvalidNullOpErrorMetaclass();
         
         public VariantInvalidNullOpErrorMetaclass ()
         {
             FInstanceTypeHandle = typeof(EVariantInvalidNullOpError).TypeHandle;
-            FClassParent = EVariantInvalidOpError.VariantInvalidOpErrorMetaclass.SharedInstance6;
+            FClassParent = EVariantInvalidOpError.VariantInvalidOpErrorMetaclass.SharedInstance;
         }
         
         public override object CreateInstance()
@@ -477,14 +477,14 @@ namespace Borland.Vcl
         {}
     
     [CLSCompliant(false)] [ComVisible(false)]
-    public new class VariantInvalidInvokeErrorMetaclass : EVariantInvalidOpError.VariantInvalidOpErrorMetaclass
+    public class VariantInvalidInvokeErrorMetaclass : EVariantInvalidOpError.VariantInvalidOpErrorMetaclass
     {
-        static public VariantInvalidInvokeErrorMetaclass SharedInstance7 = new VariantInvalidInvokeErrorMetaclass();
+        static public new VariantInvalidInvokeErrorMetaclass SharedInstance = new VariantInvalidInvokeErrorMetaclass();
         
         public VariantInvalidInvokeErrorMetaclass ()
         {
             FInstanceTypeHandle = typeof(EVariantInvalidInvokeError).TypeHandle;
-            FClassParent = EVariantInvalidOpError.VariantInvalidOpErrorMetaclass.SharedInstance6;
+            FClassParent = EVariantInvalidOpError.VariantInvalidOpErrorMetaclass.SharedInstance;
         }
         
         public override object CreateInstance()
@@ -524,9 +524,9 @@ namespace Borland.Vcl
         {}
     
     [CLSCompliant(false)] [ComVisible(false)]
-    public new class VariantInvalidArgErrorMetaclass : EVariantError.VariantErrorMetaclass
+    public class VariantInvalidArgErrorMetaclass : EVariantError.VariantErrorMetaclass
     {
-        static public VariantInvalidArgErrorMetaclass SharedInstance5 = new VariantInvalidArgErrorMetaclass();
+        static public new VariantInvalidArgErrorMetaclass SharedInstance = new VariantInvalidArgErrorMetaclass();
         
         public VariantInvalidArgErrorMetaclass ()
         {
@@ -572,9 +572,9 @@ namespace Borland.Vcl
         {}
     
     [CLSCompliant(false)] [ComVisible(false)]
-    public new class VariantInvalidVarTypeErrorMetaclass : EVariantError.VariantErrorMetaclass
+    public class VariantInvalidVarTypeErrorMetaclass : EVariantError.VariantErrorMetaclass
     {
-        static public VariantInvalidVarTypeErrorMetaclass SharedInstance9 = new VariantInvalidVarTypeErrorMetaclass();
+        static public new VariantInvalidVarTypeErrorMetaclass SharedInstance = new VariantInvalidVarTypeErrorMetaclass();
         
         public VariantInvalidVarTypeErrorMetaclass ()
         {
@@ -620,14 +620,14 @@ namespace Borland.Vcl
         {}
     
     [CLSCompliant(false)] [ComVisible(false)]
-    public new class VariantTypeNullCastErrorMetaclass : EVariantTypeCastError.VariantTypeCastErrorMetaclass
+    public class VariantTypeNullCastErrorMetaclass : EVariantTypeCastError.VariantTypeCastErrorMetaclass
     {
-        static public VariantTypeNullCastErrorMetaclass SharedInstance15 = new VariantTypeNullCastErrorMetaclass();
+        static public new VariantTypeNullCastErrorMetaclass SharedInstance = new VariantTypeNullCastErrorMetaclass();
         
         public VariantTypeNullCastErrorMetaclass ()
         {
             FInstanceTypeHandle = typeof(EVariantTypeNullCastError).TypeHandle;
-            FClassParent = EVariantTypeCastError.VariantTypeCastErrorMetaclass.SharedInstance13;
+            FClassParent = EVariantTypeCastError.VariantTypeCastErrorMetaclass.SharedInstance;
         }
         
         public override object CreateInstance()
@@ -667,9 +667,9 @@ namespace Borland.Vcl
         {}
     
     [CLSCompliant(false)] [ComVisible(false)]
-    public new class VariantIsEmptyErrorMetaclass : EVariantError.VariantErrorMetaclass
+    public class VariantIsEmptyErrorMetaclass : EVariantError.VariantErrorMetaclass
     {
-        static public VariantIsEmptyErrorMetaclass SharedInstance11 = new VariantIsEmptyErrorMetaclass();
+        static public new VariantIsEmptyErrorMetaclass SharedInstance = new VariantIsEmptyErrorMetaclass();
         
         public VariantIsEmptyErrorMetaclass ()
         {
@@ -715,14 +715,14 @@ namespace Borland.Vcl
         {}
     
     [CLSCompliant(false)] [ComVisible(false)]
-    public new class VariantNotAnArrayErrorMetaclass : EVariantArrayError.VariantArrayErrorMetaclass
+    public class VariantNotAnArrayErrorMetaclass : EVariantArrayError.VariantArrayErrorMetaclass
     {
-        static public VariantNotAnArrayErrorMetaclass SharedInstance12 = new VariantNotAnArrayErrorMetaclass();
+        static public new VariantNotAnArrayErrorMetaclass SharedInstance = new VariantNotAnArrayErrorMetaclass();
         
         public VariantNotAnArrayErrorMetaclass ()
         {
             FInstanceTypeHandle = typeof(EVariantNotAnArrayError).TypeHandle;
-            FClassParent = EVariantArrayError.VariantArrayErrorMetaclass.SharedInstance2;
+            FClassParent = EVariantArrayError.VariantArrayErrorMetaclass.SharedInstance;
         }
         
         public override object CreateInstance()
@@ -762,9 +762,9 @@ namespace Borland.Vcl
         {}
     
     [CLSCompliant(false)] [ComVisible(false)]
-    public new class VariantArrayErrorMetaclass : EVariantError.VariantErrorMetaclass
+    public class VariantArrayErrorMetaclass : EVariantError.VariantErrorMetaclass
     {
-        static public VariantArrayErrorMetaclass SharedInstance2 = new VariantArrayErrorMetaclass();
+        static public new VariantArrayErrorMetaclass SharedInstance = new VariantArrayErrorMetaclass();
         
         public VariantArrayErrorMetaclass ()
         {
@@ -810,14 +810,14 @@ namespace Borland.Vcl
         {}
     
     [CLSCompliant(false)] [ComVisible(false)]
-    public new class VariantIsAnArrayErrorMetaclass : EVariantArrayError.VariantArrayErrorMetaclass
+    public class VariantIsAnArrayErrorMetaclass : EVariantArrayError.VariantArrayErrorMetaclass
     {
-        static public VariantIsAnArrayErrorMetaclass SharedInstance10 = new VariantIsAnArrayErrorMetaclass();
+        static public new VariantIsAnArrayErrorMetaclass SharedInstance = new VariantIsAnArrayErrorMetaclass();
         
         public VariantIsAnArrayErrorMetaclass ()
         {
             FInstanceTypeHandle = typeof(EVariantIsAnArrayError).TypeHandle;
-            FClassParent = EVariantArrayError.VariantArrayErrorMetaclass.SharedInstance2;
+            FClassParent = EVariantArrayError.VariantArrayErrorMetaclass.SharedInstance;
         }
         
         public override object CreateInstance()
@@ -858,14 +858,14 @@ namespace Borland.Vcl
         {}
     
     [CLSCompliant(false)] [ComVisible(false)]
-    public new class VariantArrayCreateErrorMetaclass : EVariantArrayError.VariantArrayErrorMetaclass
+    public class VariantArrayCreateErrorMetaclass : EVariantArrayError.VariantArrayErrorMetaclass
     {
-        static public VariantArrayCreateErrorMetaclass SharedInstance3 = new VariantArrayCreateErrorMetaclass();
+        static public new VariantArrayCreateErrorMetaclass SharedInstance = new VariantArrayCreateErrorMetaclass();
         
         public VariantArrayCreateErrorMetaclass ()
         {
             FInstanceTypeHandle = typeof(EVariantArrayCreateError).TypeHandle;
-            FClassParent = EVariantArrayError.VariantArrayErrorMetaclass.SharedInstance2;
+            FClassParent = EVariantArrayError.VariantArrayErrorMetaclass.SharedInstance;
         }
         
         public override object CreateInstance()
@@ -906,14 +906,14 @@ namespace Borland.Vcl
         {}
     
     [CLSCompliant(false)] [ComVisible(false)]
-    public new class VariantArrayInvalidDimMetaclass : EVariantArrayError.VariantArrayErrorMetaclass
+    public class VariantArrayInvalidDimMetaclass : EVariantArrayError.VariantArrayErrorMetaclass
     {
-        static public VariantArrayInvalidDimMetaclass SharedInstance4 = new VariantArrayInvalidDimMetaclass();
+        static public new VariantArrayInvalidDimMetaclass SharedInstance = new VariantArrayInvalidDimMetaclass();
         
         public VariantArrayInvalidDimMetaclass ()
         {
             FInstanceTypeHandle = typeof(EVariantArrayInvalidDim).TypeHandle;
-            FClassParent = EVariantArrayError.VariantArrayErrorMetaclass.SharedInstance2;
+            FClassParent = EVariantArrayError.VariantArrayErrorMetaclass.SharedInstance;
         }
         
         public override object CreateInstance()

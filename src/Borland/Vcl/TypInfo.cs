@@ -23,14 +23,14 @@ namespace Borland.Vcl
 
         [System.CLSCompliant(false)]
         [System.Runtime.InteropServices.ComVisible(false)]
-        public class DelegateErrorMetaClass : EMethodPropertyError.ct
+        public class DelegateErrorMetaClass : EMethodPropertyError.MethodPropertyErrorMetaClass
         {
-            public static DelegateErrorMetaClass Instance;
+            public static new DelegateErrorMetaClass Instance;
             
             public DelegateErrorMetaClass() : base ()
             {
                 FInstanceTypeHandle = typeof(EMethodPropertyDelegateError).TypeHandle;
-                FClassParent = EMethodPropertyError.ct.qd;
+                FClassParent = EMethodPropertyError.MethodPropertyErrorMetaClass.Instance;
             }
             
             static DelegateErrorMetaClass()
@@ -79,14 +79,14 @@ namespace Borland.Vcl
 
         [System.Runtime.InteropServices.ComVisible(false)]
         [System.CLSCompliant(false)]
-        public class AccessErrorMetaClass : EMethodPropertyError.ct
+        public class AccessErrorMetaClass : EMethodPropertyError.MethodPropertyErrorMetaClass
         {
-            public static AccessErrorMetaClass Instance;
+            public static new AccessErrorMetaClass Instance;
             
             public AccessErrorMetaClass() : base()
             {
                 FInstanceTypeHandle = typeof(EMethodPropertyAccessError).TypeHandle;
-                FClassParent = EMethodPropertyError.ct.qd;
+                FClassParent = EMethodPropertyError.MethodPropertyErrorMetaClass.Instance;
             }
             
             static AccessErrorMetaClass()

@@ -1271,7 +1271,7 @@ namespace Borland.Vcl.Units {
         public static void RaiseLastOSError(int LastError) {
             EOSError E;
             if (LastError != 0) {
-                E = EOSError.CreateFmt(EOSError.bh.ot, 
+                E = EOSError.CreateFmt(EOSError.OSErrorMetaclass.SharedInstance, 
                         DelphiSystem.GetResourceString(
                             typeof(SysConst), 
                             "Borland.Vcl.SysConst:SOSError"), 
