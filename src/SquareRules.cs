@@ -57,64 +57,64 @@ namespace SquareRules
         [return: TAliasType(typeof(ClassReference))]
         public ClassReference ClassType()
         {
-            ClassReference Result_Renamed = Borland.Delphi.TObjectHelper.ClassType(this);
-            return Result_Renamed;
+            ClassReference Result = Borland.Delphi.TObjectHelper.ClassType(this);
+            return Result;
         }
         
         [TMethod(4u)]
         public static string ClassName(TRuleSetClass Self)
         {
-            string Result_Renamed = Borland.Delphi.TObjectHelper.ClassName(Self);
-            return Result_Renamed;
+            string Result = Borland.Delphi.TObjectHelper.ClassName(Self);
+            return Result;
         }
         
         [TMethod(4u)]
         public static bool ClassNameIs(TRuleSetClass Self, [In]string Name)
         {
-            bool Result_Renamed = Borland.Delphi.TObjectHelper.ClassNameIs(Self, Name);
-            return Result_Renamed;
+            bool Result = Borland.Delphi.TObjectHelper.ClassNameIs(Self, Name);
+            return Result;
         }
         
         [TMethod(4u)]
         [return: TAliasType(typeof(ClassReference))]
         public static ClassReference ClassParent(TRuleSetClass Self)
         {
-            ClassReference Result_Renamed = Borland.Delphi.TObjectHelper.ClassParent(Self);
-            return Result_Renamed;
+            ClassReference Result = Borland.Delphi.TObjectHelper.ClassParent(Self);
+            return Result;
         }
         
         [TMethod(4u)]
         public static Type ClassInfo(TRuleSetClass Self)
         {
-            Type Result_Renamed = Borland.Delphi.TObjectHelper.ClassInfo(Self);
-            return Result_Renamed;
+            Type Result = Borland.Delphi.TObjectHelper.ClassInfo(Self);
+            return Result;
         }
         
         [TMethod(4u)]
         public static bool InheritsFrom(TRuleSetClass Self, ClassReference AClass)
         {
-            bool Result_Renamed = Borland.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
-            return Result_Renamed;
+            bool Result = Borland.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
+            return Result;
         }
         
         [TMethod(4u)]
         public static MemberInfo MethodAddress(TRuleSetClass Self, [In]string AName)
         {
-            MemberInfo Result_Renamed = Borland.Delphi.TObjectHelper.MethodAddress(Self, AName);
-            return Result_Renamed;
+            MemberInfo Result = Borland.Delphi.TObjectHelper.MethodAddress(Self, AName);
+            return Result;
         }
         
         [TMethod(4u)]
         public static string MethodName(TRuleSetClass Self, MemberInfo ACode)
         {
-            string Result_Renamed = Borland.Delphi.TObjectHelper.MethodName(Self, ACode);
-            return Result_Renamed;
+            string Result = Borland.Delphi.TObjectHelper.MethodName(Self, ACode);
+            return Result;
         }
         
         public object FieldAddress([In]string AName)
         {
-            object Result_Renamed = Borland.Delphi.TObjectHelper.FieldAddress(this, AName);
-            return Result_Renamed;
+            object Result = Borland.Delphi.TObjectHelper.FieldAddress(this, AName);
+            return Result;
         }
         
         public void Dispatch(ref object Message)
@@ -554,64 +554,64 @@ namespace SquareRules
         [return: TAliasType(typeof(ClassReference))]
         public ClassReference ClassType()
         {
-            ClassReference Result_Renamed = Borland.Delphi.TObjectHelper.ClassType(this);
-            return Result_Renamed;
+            ClassReference Result = Borland.Delphi.TObjectHelper.ClassType(this);
+            return Result;
         }
         
         [TMethod(4u)]
         public static string ClassName(TRuleClass Self)
         {
-            string Result_Renamed = Borland.Delphi.TObjectHelper.ClassName(Self);
-            return Result_Renamed;
+            string Result = Borland.Delphi.TObjectHelper.ClassName(Self);
+            return Result;
         }
         
         [TMethod(4u)]
         public static bool ClassNameIs(TRuleClass Self, [In]string Name)
         {
-            bool Result_Renamed = Borland.Delphi.TObjectHelper.ClassNameIs(Self, Name);
-            return Result_Renamed;
+            bool Result = Borland.Delphi.TObjectHelper.ClassNameIs(Self, Name);
+            return Result;
         }
         
         [TMethod(4u)]
         [return: TAliasType(typeof(ClassReference))]
         public static ClassReference ClassParent(TRuleClass Self)
         {
-            ClassReference Result_Renamed = Borland.Delphi.TObjectHelper.ClassParent(Self);
-            return Result_Renamed;
+            ClassReference Result = Borland.Delphi.TObjectHelper.ClassParent(Self);
+            return Result;
         }
         
         [TMethod(4u)]
         public static Type ClassInfo(TRuleClass Self)
         {
-            Type Result_Renamed = Borland.Delphi.TObjectHelper.ClassInfo(Self);
-            return Result_Renamed;
+            Type Result = Borland.Delphi.TObjectHelper.ClassInfo(Self);
+            return Result;
         }
         
         [TMethod(4u)]
         public static bool InheritsFrom(TRuleClass Self, ClassReference AClass)
         {
-            bool Result_Renamed = Borland.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
-            return Result_Renamed;
+            bool Result = Borland.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
+            return Result;
         }
         
         [TMethod(4u)]
         public static MemberInfo MethodAddress(TRuleClass Self, [In]string AName)
         {
-            MemberInfo Result_Renamed = Borland.Delphi.TObjectHelper.MethodAddress(Self, AName);
-            return Result_Renamed;
+            MemberInfo Result = Borland.Delphi.TObjectHelper.MethodAddress(Self, AName);
+            return Result;
         }
         
         [TMethod(4u)]
         public static string MethodName(TRuleClass Self, MemberInfo ACode)
         {
-            string Result_Renamed = Borland.Delphi.TObjectHelper.MethodName(Self, ACode);
-            return Result_Renamed;
+            string Result = Borland.Delphi.TObjectHelper.MethodName(Self, ACode);
+            return Result;
         }
         
         public object FieldAddress([In]string AName)
         {
-            object Result_Renamed = Borland.Delphi.TObjectHelper.FieldAddress(this, AName);
-            return Result_Renamed;
+            object Result = Borland.Delphi.TObjectHelper.FieldAddress(this, AName);
+            return Result;
         }
         
         public void Dispatch(ref object Message)

@@ -58,64 +58,64 @@ namespace Borland.Vcl
         [return: Borland.Delphi.TAliasType(typeof(Borland.Delphi.ClassReference))]
         public Borland.Delphi.ClassReference ClassType()
         {
-            Borland.Delphi.ClassReference Result_Renamed = Borland.Delphi.TObjectHelper.ClassType(this);
-            return Result_Renamed;
+            Borland.Delphi.ClassReference Result = Borland.Delphi.TObjectHelper.ClassType(this);
+            return Result;
         }
         
         [Borland.Delphi.TMethod(4u)]
         public static string ClassName(ThreadRunnerClass Self)
         {
-            string Result_Renamed = Borland.Delphi.TObjectHelper.ClassName(Self);
-            return Result_Renamed;
+            string Result = Borland.Delphi.TObjectHelper.ClassName(Self);
+            return Result;
         }
         
         [Borland.Delphi.TMethod(4u)]
         public static bool ClassNameIs(ThreadRunnerClass Self, [In]string Name)
         {
-            bool Result_Renamed = Borland.Delphi.TObjectHelper.ClassNameIs(Self, Name);
-            return Result_Renamed;
+            bool Result = Borland.Delphi.TObjectHelper.ClassNameIs(Self, Name);
+            return Result;
         }
         
         [Borland.Delphi.TMethod(4u)]
         [return: Borland.Delphi.TAliasType(typeof(Borland.Delphi.ClassReference))]
         public static Borland.Delphi.ClassReference ClassParent(ThreadRunnerClass Self)
         {
-            Borland.Delphi.ClassReference Result_Renamed = Borland.Delphi.TObjectHelper.ClassParent(Self);
-            return Result_Renamed;
+            Borland.Delphi.ClassReference Result = Borland.Delphi.TObjectHelper.ClassParent(Self);
+            return Result;
         }
         
         [Borland.Delphi.TMethod(4u)]
         public static Type ClassInfo(ThreadRunnerClass Self)
         {
-            Type Result_Renamed = Borland.Delphi.TObjectHelper.ClassInfo(Self);
-            return Result_Renamed;
+            Type Result = Borland.Delphi.TObjectHelper.ClassInfo(Self);
+            return Result;
         }
         
         [Borland.Delphi.TMethod(4u)]
         public static bool InheritsFrom(ThreadRunnerClass Self, Borland.Delphi.ClassReference AClass)
         {
-            bool Result_Renamed = Borland.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
-            return Result_Renamed;
+            bool Result = Borland.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
+            return Result;
         }
         
         [Borland.Delphi.TMethod(4u)]
         public static MemberInfo MethodAddress(ThreadRunnerClass Self, [In]string AName)
         {
-            MemberInfo Result_Renamed = Borland.Delphi.TObjectHelper.MethodAddress(Self, AName);
-            return Result_Renamed;
+            MemberInfo Result = Borland.Delphi.TObjectHelper.MethodAddress(Self, AName);
+            return Result;
         }
         
         [Borland.Delphi.TMethod(4u)]
         public static string MethodName(ThreadRunnerClass Self, MemberInfo ACode)
         {
-            string Result_Renamed = Borland.Delphi.TObjectHelper.MethodName(Self, ACode);
-            return Result_Renamed;
+            string Result = Borland.Delphi.TObjectHelper.MethodName(Self, ACode);
+            return Result;
         }
         
         public object FieldAddress([In]string AName)
         {
-            object Result_Renamed = Borland.Delphi.TObjectHelper.FieldAddress(this, AName);
-            return Result_Renamed;
+            object Result = Borland.Delphi.TObjectHelper.FieldAddress(this, AName);
+            return Result;
         }
         
         public void Dispatch(ref object Message)

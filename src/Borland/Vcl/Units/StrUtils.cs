@@ -28,15 +28,12 @@ public sealed class StrUtils {
   /// Procedure/function/variable StartsStr at unit scope
   /// </summary>
   public static bool StartsStr([In] string ASubText, [In] string AText) {
-    int  flag;
-
-    bool Result_ =  false;
+    bool Result;
     if (System.CompareStrings(AText, null) == 0 || !AText.StartsWith(ASubText)) 
-      flag = 0;
+      Result = false;
     else 
-      flag = 1;
-    Result_ = flag != 0;
-    return Result_;
+      Result = true;
+    return Result;
   } /*StartsStr*/
 
 
@@ -44,15 +41,12 @@ public sealed class StrUtils {
   /// Procedure/function/variable EndsStr at unit scope
   /// </summary>
   public static bool EndsStr([In] string ASubText, [In] string AText) {
-    int  flag;
-
-    bool Result_ =  false;
+    bool Result;
     if (System.CompareStrings(AText, null) == 0 || !AText.EndsWith(ASubText)) 
-      flag = 0;
+      Result = false;
     else 
-      flag = 1;
-    Result_ = flag != 0;
-    return Result_;
+      Result = true;
+    return Result;
   } /*EndsStr*/
 
 
@@ -60,14 +54,14 @@ public sealed class StrUtils {
   /// Procedure/function/variable DupeString at unit scope
   /// </summary>
   public static string DupeString([In] string AText, int ACount) {
-    var Idx = new StringBuilder((AText?.Length ?? 0)  *  ACount);
+    var Builder = new StringBuilder((AText?.Length ?? 0)  *  ACount);
     if (ACount > 0) 
       do {
-        Idx.Append(AText);
+        Builder.Append(AText);
         --ACount;
       } while (ACount > 0);
-    var Result_ = Idx.ToString();
-    return Result_;
+    var Result = Builder.ToString();
+    return Result;
   } /*DupeString*/
 
 
@@ -75,10 +69,10 @@ public sealed class StrUtils {
   /// Procedure/function/variable SoundexCode at unit scope
   /// </summary>
   internal static int SoundexCode(int AChar) {
-    var Result_ = 0;
-    if (AChar >= '\x41' && AChar <= '\x7A') 
-      Result_ = CSoundexTable[AChar - 65];
-    return Result_;
+    var Result = 0;
+    if (AChar >= 'A' && AChar <= 'z') 
+      Result = CSoundexTable[AChar - 'A'];
+    return Result;
   } /*SoundexCode*/
 
 
@@ -91,20 +85,19 @@ public sealed class StrUtils {
     int index;
     int lastCode;
 
-    var Result_ = "";
+    var Result = "";
     if (System.CompareStrings(AText, "") != 0) {
-      Result_ = System.CharToString(System.UpCase(AText[0]));
+      Result = System.CharToString(System.UpCase(AText[0]));
       lastCode = SoundexCode(AText[0]);
-      int firstIndex = 2;
       endIndex = AText?.Length ?? 0;
-      index = firstIndex;
+      index = 2;
       if (endIndex >= index) {
         ++endIndex;
         do {
           code = SoundexCode(AText[index - 1]);
           if (code > 0 && code != lastCode) {
-            Result_ += SysUtils.IntToStr(code);
-            if ((Result_?.Length ?? 0) == (int)(uint)ALength) 
+            Result += SysUtils.IntToStr(code);
+            if ((Result?.Length ?? 0) == (int)ALength) 
               break;
           }
           if (code != -1) 
@@ -112,12 +105,10 @@ public sealed class StrUtils {
           ++index;
         } while (index != endIndex);
       }
-      if ((Result_?.Length ?? 0) < (int)(uint)ALength) {
-        var sl = (Result_ + DupeString("0", (int)(uint)ALength));
-        Result_ = System.CopyString(sl, 1, (int)(uint)ALength);
-      }
+      if ((Result?.Length ?? 0) < (int)ALength)
+        Result = System.CopyString(Result + DupeString("0", (int)ALength), 1, (int)ALength);
     }
-    return Result_;
+    return Result;
   } /*Soundex*/
 
 
@@ -125,8 +116,8 @@ public sealed class StrUtils {
   /// Procedure/function/variable SoundexSimilar at unit scope
   /// </summary>
   public static bool SoundexSimilar([In] string AText, [In] string AOther, [DefaultParameterValue((TSoundexLength)4u)] TSoundexLength ALength) {
-    var Result_ = System.CompareStrings(Soundex(AText, ALength), Soundex(AOther, ALength)) == 0;
-    return Result_;
+    var Result = System.CompareStrings(Soundex(AText, ALength), Soundex(AOther, ALength)) == 0;
+    return Result;
   } /*SoundexSimilar*/
 
 
@@ -134,8 +125,8 @@ public sealed class StrUtils {
   /// Procedure/function/variable SoundexProc at unit scope
   /// </summary>
   public static bool SoundexProc([In] string AText, [In] string AOther) {
-    var Result_ = SoundexSimilar(AText, AOther, (TSoundexLength)4u);
-    return Result_;
+    var Result = SoundexSimilar(AText, AOther, (TSoundexLength)4u);
+    return Result;
   } /*SoundexProc*/
 
   static StrUtils() {
@@ -1211,17 +1202,17 @@ public sealed class SquareRules {
   /// Procedure/function GetRuleNumber at unit scope
   /// </summary>
   public static int GetRuleNumber(bool Bit1, bool Bit2, bool Bit3, bool Bit4) {
-    var Result_ = 0;
+    var Result = 0;
     if (Bit1) 
-      Result_ |= 1;
+      Result |= 1;
     if (Bit2) 
-      Result_ |= 2;
+      Result |= 2;
     if (Bit3) 
-      Result_ |= 4;
+      Result |= 4;
     if (Bit4) 
-      Result_ |= 8;
-    ++Result_;
-    return Result_;
+      Result |= 8;
+    ++Result;
+    return Result;
   } /*GetRuleNumber*/
   static SquareRules() {
     global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Delphi.Units.System).TypeHandle);
