@@ -55,7 +55,7 @@ namespace CalculationThread
 		
 		private static void CalculateSquare([System.Runtime.InteropServices.In]TCalculationThread Self, int RuleNumber, int x1, int y1, int x2, int y2)
 		{
-			SquareRules.TRule WithRule = (SquareRules.TRule) Self.RuleSet.GetRule(RuleNumber);
+			SquareRules.TRule WithRule = Self.RuleSet.GetRule(RuleNumber);
 			int x = ((x2 - (x1 - 1)) / 2);
 			int y = ((y2 - (y1 - 1)) / 2);
 			x = (x + (x1 - 1));

@@ -287,7 +287,7 @@ namespace Borland.Vcl.Units {
         internal static void VerifyBoolStrArray() {
             if ((TrueBoolStrs?.Length ?? 0) == 0) {
                 var O = TrueBoolStrs;
-                TrueBoolStrs = new string[1 + 1];
+                TrueBoolStrs = new string[2];
                 if (O != null) {
                     int Min;
                     if ((Min = O.Length) > 2) {
@@ -303,7 +303,7 @@ namespace Borland.Vcl.Units {
 
             if ((FalseBoolStrs?.Length ?? 0) == 0) {
                 var O = FalseBoolStrs;
-                FalseBoolStrs = new string[1 + 1];
+                FalseBoolStrs = new string[2];
                 if (O != null) {
                     int Min;
                     if ((Min = O.Length) > 2) {
@@ -913,7 +913,7 @@ namespace Borland.Vcl.Units {
                         Digits), Provider);
                 } break;
                 default: {
-                    if ((uint)(Format - 3) < 2U) {
+                    if (Format == TFloatFormat.ffNumber || Format == TFloatFormat.ffCurrency) {
                         Currency Val = Value;
                         if (Format == TFloatFormat.ffCurrency && Value < (Currency)0) {
                             Val = -Value;
@@ -1001,8 +1001,8 @@ namespace Borland.Vcl.Units {
                         break;
                     case 'T': case 't':
                         if (I < L) {
-                            if (Format[I + 1 - 1] == 't' || 
-                                    Format[I + 1 - 1] == 'T') {
+                            if (Format[I] == 't' || 
+                                    Format[I] == 'T') {
                                 B.Append(Info.LongTimePattern);
                                 I = I + 2;
                                 break;
@@ -1170,7 +1170,7 @@ namespace Borland.Vcl.Units {
                         break;
                     case '\\':
                         if (I < L) {
-                            var S = DelphiSystem.CharToString(Format[I + 1 - 1]);
+                            var S = DelphiSystem.CharToString(Format[I]);
                             var S2 = QuotedStr(S, '\'');
                             B.Append(S2);
                             I = I + 2;
@@ -1188,7 +1188,7 @@ namespace Borland.Vcl.Units {
                         I = AddStringToFormat(B, I, "n");
                         break;
                     case 't':
-                        if (I < L && Format[I + 1 - 1] == 't') {
+                        if (I < L && Format[I] == 't') {
                             B.Append("ampm");
                             I = I + 2;
                         } else {
@@ -1196,7 +1196,7 @@ namespace Borland.Vcl.Units {
                         }
                         break;
                     case 'y':
-                        if (I < L && Format[I + 1 - 1] != 'y') {
+                        if (I < L && Format[I] != 'y') {
                             I = AddStringToFormat(B, I, "yy");
                         }
                         while (I <= L && Format[I - 1] == 'y') {
@@ -1396,7 +1396,7 @@ namespace Borland.Vcl.Units {
             _OSVERSIONINFO VersionInfo = default;
 
             VersionInfo.dwOSVersionInfoSize = (uint)Marshal.SizeOf(
-                ((object)VersionInfo).GetType());
+                typeof(_OSVERSIONINFO));
             if (Windows.GetVersionEx(ref VersionInfo) != 0) {
                 Win32Platform = (int)VersionInfo.dwPlatformId;
                 Win32MajorVersion = (int)VersionInfo.dwMajorVersion;
@@ -1445,7 +1445,7 @@ namespace Borland.Vcl.Units {
         }
 
         internal static void InitLocaleOverride() {
-            if ((object)OverrideUICulture == null) {
+            if (OverrideUICulture == null) {
                 Microsoft.Win32.RegistryKey RegKey;
                 object Value;
                 var Perms = new System.Security.Permissions.RegistryPermission(
@@ -1455,11 +1455,11 @@ namespace Borland.Vcl.Units {
                     try {
                         RegKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(
                             "Software\\Borland\\Locales", false);
-                        if ((object)RegKey == null) {
+                        if (RegKey == null) {
                             RegKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(
                                 "Software\\Borland\\Locales", false);
                         }
-                        if ((object)RegKey != null) {
+                        if (RegKey != null) {
 
                             bool IsExe;
                             string ModName;
@@ -1483,7 +1483,7 @@ namespace Borland.Vcl.Units {
                                         FindCultureByLanguage(Value as string);
                                 }
 
-                                if ((object)OverrideUICulture == null) {
+                                if (OverrideUICulture == null) {
                                     try {
                                         OverrideUICulture = 
                                             new System.Globalization.CultureInfo(
@@ -1510,7 +1510,7 @@ namespace Borland.Vcl.Units {
                     throw;
                 }
                 
-                if ((object)OverrideUICulture == null) {
+                if (OverrideUICulture == null) {
                     OverrideUICulture = Thread.CurrentThread.CurrentUICulture;
                 } else {
                     if (!Thread.CurrentThread.CurrentUICulture.Equals(OverrideUICulture)) {
