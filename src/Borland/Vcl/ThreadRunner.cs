@@ -17,7 +17,7 @@ namespace Borland.Vcl
         
         public void ThreadProc()
         {
-            bool mfree;
+            bool FreeThread;
             try {
                 if (!this.FThread.Terminated)
                 {
@@ -29,19 +29,18 @@ namespace Borland.Vcl
                     catch (Exception exception)
                     {
                         Borland.Delphi.Units.System.ThreadScratch = exception;
-                        Exception e = exception;
-                        this.FThread.FFatalException = e;
+                        this.FThread.FFatalException = exception;
                         Borland.Delphi.Units.System.ThreadScratch = null;
                     }
                 }
             }
             finally
             {
-                mfree = this.FThread.FFreeOnTerminate;
+                FreeThread = this.FThread.FFreeOnTerminate;
                 this.FThread.DoTerminate();
                 this.FThread.FFinished = true;
                 Borland.Vcl.Units.Classes.SignalSyncEvent();
-                if (mfree)
+                if (FreeThread)
                     this.FThread.Free();
             }
         }

@@ -351,28 +351,28 @@ namespace Borland.Vcl.Units {
                 out bool Value, 
                 [In, DefaultParameterValue(false)] bool StrOnlyTest) {
             StringHolder Holder = default;
-            bool AbsoluteExpression;
+            bool Result;
 
             Value = false;
             Holder.S = S;
             if (!StrOnlyTest) {
-                if (TryStrToFloat(Holder.S, out var Value2)) {
-                    Value = Value2 != 0.0;
+                if (TryStrToFloat(Holder.S, out var FloatValue)) {
+                    Value = FloatValue != 0.0;
                     return true;
                 }
             }
             VerifyBoolStrArray();
-            AbsoluteExpression = MatchesAnyString(ref Holder, TrueBoolStrs);
-            if (AbsoluteExpression) {
+            Result = MatchesAnyString(ref Holder, TrueBoolStrs);
+            if (Result) {
                 Value = true;
             } else {
-                AbsoluteExpression = MatchesAnyString(ref Holder, FalseBoolStrs);
-                if (AbsoluteExpression) {
+                Result = MatchesAnyString(ref Holder, FalseBoolStrs);
+                if (Result) {
                     Value = false;
                 }
             }
 
-            return AbsoluteExpression;
+            return Result;
         }
 
         public static string BoolToStr(
@@ -640,20 +640,16 @@ namespace Borland.Vcl.Units {
             string Result = default;
             switch (CurrFormat) {
                 case 0: {
-                    string Pattern = "%s%s";
-                    Result = Format(Pattern, CurrSymbol, Value);
+                    Result = Format("%s%s", CurrSymbol, Value);
                 } break;
                 case 1: {
-                    string Pattern = "%s%s";
-                    Result = Format(Pattern, Value, CurrSymbol);
+                    Result = Format("%s%s", Value, CurrSymbol);
                 } break;
                 case 2: {
-                    string Pattern = "%s %s";
-                    Result = Format(Pattern, CurrSymbol, Value);
+                    Result = Format("%s %s", CurrSymbol, Value);
                 } break;
                 case 3: {
-                    string Pattern = "%s %s";
-                    Result = Format(Pattern, Value, CurrSymbol);
+                    Result = Format("%s %s", Value, CurrSymbol);
                 } break;
             }
 
@@ -683,68 +679,52 @@ namespace Borland.Vcl.Units {
             string Result = default;
             switch (CurrFormat) {
                 case 0: {
-                    string Pattern = "(%s%s)";
-                    Result = Format(Pattern, CurrSymbol, Value);
+                    Result = Format("(%s%s)", CurrSymbol, Value);
                 } break;
                 case 1: {
-                    string Pattern = "-%s%s";
-                    Result = Format(Pattern, CurrSymbol, Value);
+                    Result = Format("-%s%s", CurrSymbol, Value);
                 } break;
                 case 2: {
-                    string Pattern = "%s-%s";
-                    Result = Format(Pattern, CurrSymbol, Value);
+                    Result = Format("%s-%s", CurrSymbol, Value);
                 } break;
                 case 3: {
-                    string Pattern = "%s%s-";
-                    Result = Format(Pattern, CurrSymbol, Value);
+                    Result = Format("%s%s-", CurrSymbol, Value);
                 } break;
                 case 4: {
-                    string Pattern = "(%s%s)";
-                    Result = Format(Pattern, Value, CurrSymbol);
+                    Result = Format("(%s%s)", Value, CurrSymbol);
                 } break;
                 case 5: {
-                    string Pattern = "-%s%s";
-                    Result = Format(Pattern, Value, CurrSymbol);
+                    Result = Format("-%s%s", Value, CurrSymbol);
                 } break;
                 case 6: {
-                    string Pattern = "%s-%s";
-                    Result = Format(Pattern, Value, CurrSymbol);
+                    Result = Format("%s-%s", Value, CurrSymbol);
                 } break;
                 case 7: {
-                    string Pattern = "%s%s-";
-                    Result = Format(Pattern, Value, CurrSymbol);
+                    Result = Format("%s%s-", Value, CurrSymbol);
                 } break;
                 case 8: {
-                    string Pattern = "-%s %s";
-                    Result = Format(Pattern, Value, CurrSymbol);
+                    Result = Format("-%s %s", Value, CurrSymbol);
                 } break;
                 case 9: {
-                    string Pattern = "-%s %s";
-                    Result = Format(Pattern, CurrSymbol, Value);
+                    Result = Format("-%s %s", CurrSymbol, Value);
                 } break;
                 case 10: {
-                    string Pattern = "%s %s-";
-                    Result = Format(Pattern, Value, CurrSymbol);
+                    Result = Format("%s %s-", Value, CurrSymbol);
                 } break;
                 case 11: {
-                    string Pattern = "%s %s-";
-                    Result = Format(Pattern, CurrSymbol, Value);
+                    Result = Format("%s %s-", CurrSymbol, Value);
                 } break;
                 case 12: {
-                    string Pattern = "%s -%s";
-                    Result = Format(Pattern, CurrSymbol, Value);
+                    Result = Format("%s -%s", CurrSymbol, Value);
                 } break;
                 case 13: {
-                    string Pattern = "%s- %s";
-                    Result = Format(Pattern, Value, CurrSymbol);
+                    Result = Format("%s- %s", Value, CurrSymbol);
                 } break;
                 case 14: {
-                    string Pattern = "(%s %s)";
-                    Result = Format(Pattern, CurrSymbol, Value);
+                    Result = Format("(%s %s)", CurrSymbol, Value);
                 } break;
                 case 15: {
-                    string Pattern = "(%s %s)";
-                    Result = Format(Pattern, Value, CurrSymbol);
+                    Result = Format("(%s %s)", Value, CurrSymbol);
                 } break;
             }
 
@@ -1170,9 +1150,7 @@ namespace Borland.Vcl.Units {
                         break;
                     case '\\':
                         if (I < L) {
-                            var S = DelphiSystem.CharToString(Format[I]);
-                            var S2 = QuotedStr(S, '\'');
-                            B.Append(S2);
+                            B.Append(QuotedStr(DelphiSystem.CharToString(Format[I]), '\''));
                             I = I + 2;
                         } else {
                             I = AddStringToFormat(B, I, "\\");
