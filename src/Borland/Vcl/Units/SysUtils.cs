@@ -325,7 +325,7 @@ namespace Borland.Vcl.Units {
 
             if (!TryStrToBool(S, out Result, StrOnlyTest)) {
                 ConvertErrorFmt(DelphiSystem.GetResourceString(
-                    typeof(SysConst), "Borland.Vcl.SysConst:SInvalidBoolean"), S);
+                    typeof(SysConst), SysConst.SInvalidBoolean), S);
             }
 
             return Result;
@@ -431,7 +431,7 @@ namespace Borland.Vcl.Units {
         internal static void ThrowInvalidFormat() {
             throw new FormatException(DelphiSystem.GetResourceString(
                 typeof(DelphiSystem), 
-                "Borland.Delphi.System:SInvalidFormatString"));
+                DelphiSystem.SInvalidFormatString));
         }
 
         public static uint FormatBuf(
@@ -1252,14 +1252,14 @@ namespace Borland.Vcl.Units {
                 E = EOSError.CreateFmt(EOSError.OSErrorMetaclass.SharedInstance, 
                         DelphiSystem.GetResourceString(
                             typeof(SysConst), 
-                            "Borland.Vcl.SysConst:SOSError"), 
+                            SysConst.SOSError), 
                         new object[] { LastError, 
                             SysUtils.SysErrorMessage(LastError) }) 
                     as EOSError;
             } else {
                 E = new EOSError(DelphiSystem.GetResourceString(
                     typeof(SysConst), 
-                    "Borland.Vcl.SysConst:SUnkOSError"));
+                    SysConst.SUnkOSError));
             }
 
             E.ErrorCode = unchecked((uint)LastError);
