@@ -28,11 +28,7 @@ public sealed class StrUtils {
   /// Procedure/function/variable StartsStr at unit scope
   /// </summary>
   public static bool StartsStr([In] string ASubText, [In] string AText) {
-    bool Result;
-    if (System.CompareStrings(AText, null) == 0 || !AText.StartsWith(ASubText)) 
-      Result = false;
-    else 
-      Result = true;
+    var Result = System.CompareStrings(AText, null) != 0 && AText.StartsWith(ASubText);
     return Result;
   } /*StartsStr*/
 
@@ -41,11 +37,7 @@ public sealed class StrUtils {
   /// Procedure/function/variable EndsStr at unit scope
   /// </summary>
   public static bool EndsStr([In] string ASubText, [In] string AText) {
-    bool Result;
-    if (System.CompareStrings(AText, null) == 0 || !AText.EndsWith(ASubText)) 
-      Result = false;
-    else 
-      Result = true;
+    var Result = System.CompareStrings(AText, null) != 0 && AText.EndsWith(ASubText);
     return Result;
   } /*EndsStr*/
 
