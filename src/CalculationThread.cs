@@ -378,7 +378,7 @@ namespace Borland.Vcl
 		[TMethod(4u)]
 		internal static void Synchronize(TThread.ThreadClass Self, TSynchronizeRecord ASyncRec, [DefaultParameterValue(false)]bool QueueEvent)
 		{
-			SyncEntry SyncProc = default(SyncEntry);
+			SyncEntry SyncProc = new SyncEntry();
 			if (System.Threading.Thread.CurrentThread == Borland.Delphi.Units.System.MainThread())
 				ASyncRec.FMethod();
 			else
@@ -432,8 +432,8 @@ namespace Borland.Vcl
 					if (!(QueueEvent))
 						SyncProc.Signal.Close();
 				}
-				if (!(QueueEvent) && !(ASyncRec.FSynchronizeException == null))
-					throw (System.Exception) ASyncRec.FSynchronizeException;
+				if (!(QueueEvent) && !(SyncProc.SyncRec.FSynchronizeException == null))
+					throw (System.Exception) SyncProc.SyncRec.FSynchronizeException;
 			}
 			
 		}
@@ -1015,7 +1015,7 @@ namespace Borland.Vcl
 		
 	}
 	[StructLayout(LayoutKind.Auto)]
-	internal struct SyncEntry
+	internal class SyncEntry
 	{
 		public TSynchronizeRecord SyncRec;
 		public bool Queued;

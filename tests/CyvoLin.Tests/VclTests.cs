@@ -98,6 +98,12 @@ public class VclTests
         Thread.Resume();
         Thread.WaitFor();
         Assert.Equal("failed", Assert.IsType<InvalidOperationException>(Thread.FatalException).Message);
+
+        // A synchronized method's exception is raised again in the thread that asked for it
+        Thread = new WorkerThread(true, Self => Self.RunSynchronized(() => { throw new InvalidOperationException("synchronized"); }));
+        Thread.Resume();
+        PumpUntilEnded(Thread);
+        Assert.Equal("synchronized", Assert.IsType<InvalidOperationException>(Thread.FatalException).Message);
     }
 
     [Fact]
@@ -208,6 +214,13 @@ public class VclTests
         Assert.False(SysUtils.TryStrToInt("-0x1F", out _));
         Assert.False(SysUtils.TryStrToInt("-$1F", out _));
         Assert.False(SysUtils.TryStrToInt("12a", out _));
+
+        // Past 64 bits is an error, not a value wrapped around
+        Assert.True(SysUtils.TryStrToUInt64("$FFFFFFFFFFFFFFFF", out ulong Unsigned));
+        Assert.Equal(ulong.MaxValue, Unsigned);
+        Assert.False(SysUtils.TryStrToUInt64("$1FFFFFFFFFFFFFFFF", out _));
+        Assert.False(SysUtils.TryStrToUInt64("30000000000000000000", out _));
+        Assert.False(SysUtils.TryStrToInt64("25000000000000000000", out _));
     }
 
     [Fact]
@@ -287,6 +300,7 @@ public class VclTests
         Assert.True(StrUtils.EndsStr("res", "Squares"));
         Assert.Equal("ababab", StrUtils.DupeString("ab", 3));
         Assert.Equal("", StrUtils.DupeString("ab", 0));
+        Assert.Equal("", StrUtils.DupeString("ab", -1));
     }
 
     [Fact]

@@ -259,7 +259,7 @@ public sealed class System
                 if (negative)
                 {
                     next = result * 10L - digit;
-                    if (next > result)
+                    if (next / 10L != result)
                     {
                         break;
                     }
@@ -267,7 +267,7 @@ public sealed class System
                 else
                 {
                     next = result * 10L + digit;
-                    if (next < result)
+                    if (next / 10L != result)
                     {
                         break;
                     }
@@ -375,7 +375,7 @@ public sealed class System
                 }
 
                 ulong next = (result << 4) + (ulong)digit;
-                if (next < result)
+                if (next >> 4 != result)
                 {
                     break;
                 }
@@ -399,7 +399,7 @@ public sealed class System
                 }
                 int digit = ch - '0';
                 ulong next = result * 10ul + (ulong)digit;
-                if (next < result)
+                if (next / 10ul != result)
                 {
                     break;
                 }

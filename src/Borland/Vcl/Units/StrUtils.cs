@@ -46,7 +46,7 @@ public sealed class StrUtils {
   /// Procedure/function/variable DupeString at unit scope
   /// </summary>
   public static string DupeString([In] string AText, int ACount) {
-    var Builder = new StringBuilder((AText?.Length ?? 0)  *  ACount);
+    var Builder = new StringBuilder(ACount > 0 ? (AText?.Length ?? 0)  *  ACount : 0);
     if (ACount > 0) 
       do {
         Builder.Append(AText);

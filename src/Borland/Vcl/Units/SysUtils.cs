@@ -1453,6 +1453,7 @@ namespace Borland.Vcl.Units {
                             if (Value == null) {
                                 Value = RegKey.GetValue(string.Empty);
                             }
+                            RegKey.Close();
 
                             if (Value is string && DelphiSystem.CompareStrings(
                                     Value as string, "") != 0) {
