@@ -38,7 +38,7 @@ namespace CalculationThread
 		}
 		
 		
-		internal bool RuleChange;
+		internal volatile bool RuleChange;
 		internal bool StartPoint1;
 		internal bool StartPoint2;
 		internal bool StartPoint3;

@@ -246,8 +246,11 @@ public class SquaresTests
             var Picture = Window.WaitForPicture(null);
 
             // Not above the box's 512: + there recomputes nothing, and - goes back to 256
+            var Replaced = Picture;
             Window.ClickLabel("Label3");
             Picture = Window.WaitForPicture(Picture);
+            Application.DoEvents();
+            Assert.Throws<ArgumentException>(() => Replaced.Width);
             Window.ClickLabel("Label3");
             Picture = Window.WaitForPicture(Picture);
             Window.ClickLabelChangingNothing("Label3");
@@ -307,6 +310,7 @@ public class SquaresTests
             var Picture = Window.WaitForPicture(null);
             Window.ClickLabel("lblSave");
             Assert.Equal(1, Asked);
+            Assert.StartsWith("GIF8", File.ReadAllText(Saved));
             using (var File = new Bitmap(Saved))
             {
                 Assert.Equal(new Size(512, 512), File.Size);
